@@ -122,6 +122,10 @@ public class OpponentAnimalController : MonoBehaviour
             // Each finishing opponent increments the count that decides the player's placing.
             InGameManager.instance.SetAnimalPosition();
         }
+        if (other.gameObject.tag == "water") ChangeToShark();
+        if (other.gameObject.tag == "air") ChangeToBird();
+        if (other.gameObject.tag == "snakeSpace") ChangeToSnake();
+        if (other.gameObject.tag == "spiderPlace") ChangeToSpider();
     }
 
     /// <summary>

@@ -20,4 +20,17 @@ public class JobTests : Race
         Run(0.5f);
         Assert.InRange(Object.FindObjectOfType<CameraFollow>().transform.position.z, -5.9f, -3);
     }
+
+    [Fact]
+    public void RivalIsASharkInsideTheWaterAndATigerSoonAfter()
+    {
+        StartLevel(1);
+        RunUntil(() => Rival.transform.position.z > 16);
+        Assert.Equal("Shark", Form(Rival));
+        RunUntil(() => Rival.transform.position.z > 20.2f);
+        float left = Engine.time;
+        RunUntil(() => Form(Rival) == "Tiger");
+        Assert.InRange(Engine.time - left, 0.5f, 1.1f);
+        Assert.Equal(5, Rival.speed);
+    }
 }
