@@ -52,4 +52,23 @@ public abstract class Race : IDisposable
         Game.Tap("Start");
         Run(0.02f);
     }
+
+    // Taps what gets the player through: Elephant at the obstacle (after the rival has finished when
+    // asked to wait), Tiger once through it; then runs to the wall.
+    protected static void ToTheWall(bool waitForRival = false)
+    {
+        RunUntil(() => Player.speed == 0);
+        if (waitForRival) RunUntil(() => InGameManager.instance.GetAnimalPosition() > 0);
+        Game.Tap("Elephant");
+        RunUntil(() => Player.speed > 1);
+        Game.Tap("Tiger");
+        RunUntil(() => Player.speed == 0);
+    }
+
+    protected static void ToTheFinish(bool waitForRival = false)
+    {
+        ToTheWall(waitForRival);
+        Game.Tap("Man");
+        RunUntil(() => !UIManager.instance.animalButtons.activeSelf);
+    }
 }
