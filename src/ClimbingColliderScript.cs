@@ -74,6 +74,7 @@ public class ClimbingColliderScript : MonoBehaviour
             other.GetComponent<Animator>().SetBool("run", true);
             other.GetComponent<Animator>().SetBool("climb", false);
             animal.direction = Vector3.forward;
+            animal.inCollider = false;
         }
         if (other.gameObject.tag == "man" && other.transform.parent.GetComponent<OpponentAnimalController>())
         {

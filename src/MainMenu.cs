@@ -14,10 +14,10 @@ public class MainMenu : MonoBehaviour
     {
         
         // Loads the saved level after a 2 second splash; past the last scene it picks a random
-        // index from 0 up to the second to last.
+        // index from 1 up to the second to last.
         if (PlayerPrefs.GetInt("level1",1) > SceneManager.sceneCountInBuildSettings-1)
         {
-        SceneManager.LoadScene(Random.Range(0,SceneManager.sceneCountInBuildSettings-1));
+        SceneManager.LoadScene(Random.Range(1,SceneManager.sceneCountInBuildSettings-1));
         }
         else
         {

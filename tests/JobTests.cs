@@ -88,6 +88,8 @@ public class JobTests : Race
         Assert.True(man.GetBool("run"));
         Run(0.5f);
         Assert.True(Player.transform.position.z > 30);
+        Game.Tap("Tiger");
+        Assert.Equal(6, Player.speed);
     }
 
     [Fact]

@@ -58,7 +58,7 @@ public class RuleTests : Race
             Run(2.1f);
             fromSplash.Add(Scene);
         }
-        Assert.Subset(new HashSet<int> { 0, 1, 2 }, fromSplash);
+        Assert.Subset(new HashSet<int> { 1, 2 }, fromSplash);
         SceneManager.LoadScene(3);
         Run(0.02f);
         var fromNext = new HashSet<int>();
