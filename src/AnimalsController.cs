@@ -27,7 +27,7 @@ public class AnimalsController : MonoBehaviour
     /// Counts animal changes made at speed; every third one triggers the ad button hook, then
     /// resets to 0.
     /// </summary>
-    int aaa=0;
+    int animalChangeCount=0;
     
 
     void Start()
@@ -126,10 +126,10 @@ public class AnimalsController : MonoBehaviour
     }
     void ChangeWithSpeed(string name)
     {
-        aaa++;
-        if(aaa>=3)
+        animalChangeCount++;
+        if(animalChangeCount>=3)
         {
-            aaa=0;
+            animalChangeCount=0;
             
             AdMander.Instance.BtnClick("ChangeAnimal");
         }
