@@ -16,6 +16,6 @@ public class ArrowMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(new Vector3(0, 1, 0) * moveSpeed * Time.deltaTime,Space.Self);
+        transform.Translate(Vector3.up * moveSpeed * Time.deltaTime,Space.Self);
     }
 }

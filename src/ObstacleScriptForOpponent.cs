@@ -41,7 +41,7 @@ public class ObstacleScriptForOpponent : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetComponent<Collider>().isTrigger = true;
-            transform.GetChild(i).GetComponent<Rigidbody>().AddForce(new Vector3(0,0,1)* 5, ForceMode.Impulse);
+            transform.GetChild(i).GetComponent<Rigidbody>().AddForce(Vector3.forward* 5, ForceMode.Impulse);
            
         }
         yield return new WaitForSeconds(0.1f);
